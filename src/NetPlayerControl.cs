@@ -31,13 +31,13 @@ public class NetPlayerControl : NetworkBehaviour
         }
         if (CrossPlatformInputManager.GetButtonDown("Attack"))
         {
-            // Attack and grenade go through the server command wrappers; moving and jumping are
-            // called locally.
-            soldier.CallCmdAttack();
+            // Attack and grenade are server commands, which run here on the host; moving and
+            // jumping are called locally.
+            soldier.CmdAttack();
         }
         if (CrossPlatformInputManager.GetButtonDown("Grenade"))
         {
-            soldier.CallCmdGrenade();
+            soldier.CmdGrenade();
         }
         if (CrossPlatformInputManager.GetButtonDown("Jump"))
         {
