@@ -37,7 +37,7 @@ public class GrenadeNet : NetworkBehaviour
 
                     direction.z = 0;
                     add.attachedRigidbody.AddForce(explosion - direction, ForceMode2D.Impulse);
-                    add.GetComponent<Soldier>().Health -= 75;
+                    add.GetComponent<SoldierNet>().Health -= 75;
                 }
             }
         }

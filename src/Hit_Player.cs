@@ -11,13 +11,13 @@ public class Hit_Player : MonoBehaviour
     {
     }
     /// <summary>
-    /// Takes 20 health from whatever "Player" this collider touches; soldier must be set before a
-    /// hit occurs.
+    /// Takes 20 health from whatever "Player" this collider touches.
     /// </summary>
     void OnCollisionEnter2D(Collision2D collision)
     {
         if (collision.gameObject.tag == "Player")
         {
+            soldier = collision.gameObject.GetComponent<Soldier>();
             soldier.Health -= 20;
         }
 

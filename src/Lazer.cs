@@ -58,8 +58,6 @@ public class Lazer : MonoBehaviour{
         if (System.Math.Abs(transform.position.x - Rand) <= 0.025f)
             Status = true;
         if (!Status) {
-            // Timer advances twice per tick while moving, which shortens the on/off phases then.
-            Timer += Time.deltaTime;
             if (Rand > transform.position.x) {
                 transform.Translate(0.02f, 0, 0);
             } else {

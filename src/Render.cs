@@ -5,6 +5,7 @@ public class Render : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        Resize();
     }
 
     // Update is called once per frame

@@ -116,6 +116,7 @@ public class Soldier_Bot : MonoBehaviour
                         if (transform.position.x - Player_Coordinates.x> 0)
                             Soldier.Flip();
                     }
+                    Soldier.Grenade();
                     // Halting and locking steering here holds the bot still for 0.5 s via Timer
                     // below.
                     Soldier.Stop();
@@ -184,6 +185,16 @@ public class Soldier_Bot : MonoBehaviour
                 Direction = transform.position.x - Player_Coordinates.x;
                 Soldier.Flip();
             }
+            Soldier.Attack();
+        }
+        else if (Player_Health > 0)
+        {
+            // Closes on the player while that side is allowed, and stops again on arrival.
+            Stop_Status = true;
+            if (Player_Coordinates.x > transform.position.x && Right_Status)
+                Soldier.Right();
+            if (Player_Coordinates.x < transform.position.x && Left_Status)
+                Soldier.Left();
         }
     }
 }
