@@ -22,6 +22,9 @@ static class Game
         foreach (Type type in off)
             foreach (MonoBehaviour b in Object.FindObjectsOfType(type))
                 b.enabled = false;
+        // The bot's Start would have sheathed its sword.
+        if (System.Array.IndexOf(off, typeof(Soldier_Bot)) >= 0)
+            GameObject.Find("Hit_Bot").GetComponent<Collider2D>().enabled = false;
     }
 
     public static void Press(params string[] names)
