@@ -145,6 +145,7 @@ public class ArenaJobs
         Assert.Equal(-2.95f, local.transform.position.x, 3);
         Assert.False(local.Face_Left);
         Assert.Equal(3f, other.transform.position.x, 3);
+        Assert.True(other.Face_Left);
         Game.Press("Attack");
         Assert.True(local.Attacked);
         Engine.Step(30);
