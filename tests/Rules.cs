@@ -119,7 +119,7 @@ public class Rules
     [Fact]
     public void Bot_steps_away_from_a_player_grenade_only_8_to_9_units_off()
     {
-        foreach (float offset in new[] { 7.5f, 8.5f, 9.5f, -8.5f })
+        foreach (float offset in new[] { 7.5f, 8.5f, 9.5f, -7.5f, -8.5f, -9.5f })
         {
             Game.Open("Single", typeof(Lazer), typeof(Saw));
             Game.Press("Right", "Stop", "Grenade");
