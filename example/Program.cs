@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -22,7 +23,7 @@ public static class Program
                 continue;
             if (int.TryParse(words[0], out int steps))
                 Engine.Step(steps);
-            else if (!Scenes.Press(words[0], words.Length > 1 ? float.Parse(words[1]) : (float?)null))
+            else if (!Scenes.Press(words[0], words.Length > 1 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float value) ? value : (float?)null))
                 Console.WriteLine("unknown control: " + words[0]);
             Print();
         }
