@@ -11,19 +11,12 @@ namespace UnityEngine
     /// </summary>
     public class Animator : Behaviour
     {
-        Dictionary<string, bool> values = new Dictionary<string, bool>();
+        readonly Dictionary<string, bool> values = new Dictionary<string, bool>();
 
         public void SetTrigger(string name) => values[name] = true;
         public void ResetTrigger(string name) => values[name] = false;
         public void SetBool(string name, bool value) => values[name] = value;
         public bool GetBool(string name) => values.TryGetValue(name, out bool v) && v;
-
-        internal override Component Clone()
-        {
-            var copy = (Animator)base.Clone();
-            copy.values = new Dictionary<string, bool>(values);
-            return copy;
-        }
     }
 
     public class Renderer : Component
@@ -33,17 +26,10 @@ namespace UnityEngine
 
     public class LineRenderer : Renderer
     {
-        Vector3[] positions = new Vector3[2];
+        readonly Vector3[] positions = new Vector3[2];
 
         public void SetPosition(int index, Vector3 position) => positions[index] = position;
         public Vector3 GetPosition(int index) => positions[index];
-
-        internal override Component Clone()
-        {
-            var copy = (LineRenderer)base.Clone();
-            copy.positions = (Vector3[])positions.Clone();
-            return copy;
-        }
     }
 
     public class Sprite : Object

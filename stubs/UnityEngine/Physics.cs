@@ -55,7 +55,6 @@ namespace UnityEngine
     public class Collision2D
     {
         public GameObject gameObject { get; internal set; }
-        public Collider2D collider { get; internal set; }
     }
 
     public struct RaycastHit2D
@@ -133,7 +132,7 @@ namespace UnityEngine
 
         static Collision2D Other(Collider2D c)
         {
-            return new Collision2D { collider = c, gameObject = c.attachedRigidbody?.gameObject ?? c.gameObject };
+            return new Collision2D { gameObject = c.attachedRigidbody?.gameObject ?? c.gameObject };
         }
 
         public static Collider2D[] OverlapCircleAll(Vector2 point, float radius)
