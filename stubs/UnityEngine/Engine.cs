@@ -85,9 +85,17 @@ namespace UnityEngine
                 Remove(child.gameObject);
         }
 
+        /// <summary>
+        /// Those of the step's objects that are still active and not yet removed.
+        /// </summary>
+        internal static IEnumerable<GameObject> Alive(IEnumerable<GameObject> scene)
+        {
+            return scene.Where(g => g.activeInHierarchy && objects.Contains(g));
+        }
+
         static IEnumerable<MonoBehaviour> Behaviours(IEnumerable<GameObject> scene)
         {
-            return scene.Where(g => g.activeInHierarchy && objects.Contains(g))
+            return Alive(scene)
                 .SelectMany(g => g.components.OfType<MonoBehaviour>().ToList()).Where(b => b.enabled);
         }
 

@@ -72,7 +72,7 @@ namespace UnityEngine
 
         static List<Collider2D> Colliders(IEnumerable<GameObject> scene)
         {
-            return scene.Where(g => g.activeInHierarchy && Engine.objects.Contains(g))
+            return Engine.Alive(scene)
                 .SelectMany(g => g.components.OfType<Collider2D>()).Where(c => c.enabled).ToList();
         }
 
