@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.Networking;
 
 /// <summary>
-/// Networked soldier. Only the local player's instance runs the per-tick logic; facing is
-/// reconciled on every instance from the sprite's scale sign.
+/// Networked soldier. Only the local player's instance runs movement, health and stamina; on every
+/// instance the command timers run and the sprite's scale sign is turned to the synced facing flag.
 /// </summary>
 public class SoldierNet : NetworkBehaviour{
 
@@ -52,7 +52,7 @@ public class SoldierNet : NetworkBehaviour{
         // left at positive scale.
         Face_Left_local = Get_Flip(); // calls the get_flip function, every frame to find out where the sprite is now facing.
         if (Face_Left != Face_Left_local) { // if the local side values is different from what's currently what is it in sync var
-            Flip(); // calls to flip in order for the change to happen
+            transform.localScale = new Vector3(transform.localScale.x * -1, transform.localScale.y, transform.localScale.z); // turns the sprite, so the change happens
         }
         if (isLocalPlayer){ // so that players could control each player separately
             // Regeneration stops at 0, so a dead soldier never heals back. At 0.05 per tick, 50
@@ -96,30 +96,6 @@ public class SoldierNet : NetworkBehaviour{
                 go_timer = false;
             }
 
-            if (gren) {
-                Timer += Time.deltaTime;
-                // The grenade turns into the effect at 2.1 seconds. The effect is removed at 3.1
-                // seconds, which also allows a new grenade.
-                if (Timer >= 2.1 && gren_2) {
-                    gren_2 = false;
-                    my_effect = (GameObject)Instantiate(effect, my_grenade.GetComponent<Transform>().position, my_grenade.GetComponent<Transform>().rotation);
-                    my_effect.name = effect_name;
-                    Destroy(my_grenade);
-                }
-                if (Timer >= 3.1) {
-                    gren = false;
-                    Destroy(my_effect);
-                    Timer = 0;
-                }
-            }
-            if (Attacked) {
-                Timer_2 += Time.deltaTime;
-                if (Timer_2 >= 0.5) {
-                    Attacked = false;
-                    Timer_2 = 0;
-                }
-            }
-
             // Running costs 0.15 stamina per tick, so a full 100 lasts about 667 ticks. Resting on
             // the ground restores 0.5 per tick.
             if (Speed_Work != 0) {
@@ -135,13 +111,6 @@ public class SoldierNet : NetworkBehaviour{
                 Animator.SetBool("Run", false);
             }
 
-            // Cooldowns count ticks. The attack and grenade commands require them to be exactly
-            // full, so the ceilings here must match those checks.
-            if (Cooldown_1 < 25)
-                Cooldown_1++;
-            if (Cooldown_2 < 200)
-                Cooldown_2++;
-
             // Fall stays on after a jump until the body starts descending. Descending then clears
             // Jump_Status.
             if (Y < 0 || Jump_Status){ // if went altitude down (value is negative) or jumped
@@ -151,6 +120,38 @@ public class SoldierNet : NetworkBehaviour{
             } else 
                 Animator.SetBool("Fall", false);
         }
+        // Commands run on the server's copy, which is no local player for a remote client, so
+        // their grenade, attack and cooldown timers run on every instance.
+        if (gren) {
+            Timer += Time.deltaTime;
+            // The grenade turns into the effect at 2.1 seconds. The effect is removed at 3.1
+            // seconds, which also allows a new grenade.
+            if (Timer >= 2.1 && gren_2) {
+                gren_2 = false;
+                my_effect = (GameObject)Instantiate(effect, my_grenade.GetComponent<Transform>().position, my_grenade.GetComponent<Transform>().rotation);
+                my_effect.name = effect_name;
+                Destroy(my_grenade);
+            }
+            if (Timer >= 3.1) {
+                gren = false;
+                Destroy(my_effect);
+                Timer = 0;
+            }
+        }
+        if (Attacked) {
+            Timer_2 += Time.deltaTime;
+            if (Timer_2 >= 0.5) {
+                Attacked = false;
+                Timer_2 = 0;
+            }
+        }
+
+        // Cooldowns count ticks. The attack and grenade commands require them to be exactly
+        // full, so the ceilings here must match those checks.
+        if (Cooldown_1 < 25)
+            Cooldown_1++;
+        if (Cooldown_2 < 200)
+            Cooldown_2++;
     }
 
     private void OnCollisionEnter2D (Collision2D collision){

@@ -156,5 +156,18 @@ public class ArenaJobs
         Game.Press("Jump");
         Engine.Step(5);
         Assert.True(local.transform.position.y > 1.5f);
+        // The host's copy of the remote player: the facing that the server pushes, and its commands.
+        other.Face_Left = false;
+        Engine.Step(2);
+        Assert.True(other.transform.localScale.x < 0);
+        other.CmdAttack();
+        Engine.Step(30);
+        Assert.False(other.Attacked);
+        other.CmdAttack();
+        Assert.Equal(60f, other.Stamina, 3);
+        other.CmdGrenade();
+        Engine.Step(160);
+        Assert.Null(GameObject.Find("Player_2_Grenade"));
+        Assert.Null(GameObject.Find("Player_2_Effect"));
     }
 }
