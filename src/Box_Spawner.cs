@@ -27,23 +27,23 @@ public class Box_Spawner : MonoBehaviour{
                 Rand = Random.Range(1, 6);
                 switch (Rand) {
                     case 1:
-                        Temp = (GameObject)Instantiate(Box_1, transform.position, transform.rotation);
+                        Temp = Instantiate(Box_1, transform.position, transform.rotation);
                         Temp.name = "Box_1";
                         break;
                     case 2:
-                        Temp = (GameObject)Instantiate(Box_2, transform.position, transform.rotation);
+                        Temp = Instantiate(Box_2, transform.position, transform.rotation);
                         Temp.name = "Box_2";
                         break;
                     case 3:
-                        Temp = (GameObject)Instantiate(Box_3, transform.position, transform.rotation);
+                        Temp = Instantiate(Box_3, transform.position, transform.rotation);
                         Temp.name = "Box_3";
                         break;
                     case 4:
-                        Temp = (GameObject)Instantiate(Box_4, transform.position, transform.rotation);
+                        Temp = Instantiate(Box_4, transform.position, transform.rotation);
                         Temp.name = "Box_4";
                         break;
                     case 5:
-                        Temp = (GameObject)Instantiate(Box_5, transform.position, transform.rotation);
+                        Temp = Instantiate(Box_5, transform.position, transform.rotation);
                         Temp.name = "Box_5";
                         break;
                 }

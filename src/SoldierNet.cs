@@ -128,7 +128,7 @@ public class SoldierNet : NetworkBehaviour{
             // seconds, which also allows a new grenade.
             if (Timer >= 2.1 && gren_2) {
                 gren_2 = false;
-                my_effect = (GameObject)Instantiate(effect, my_grenade.GetComponent<Transform>().position, my_grenade.GetComponent<Transform>().rotation);
+                my_effect = Instantiate(effect, my_grenade.GetComponent<Transform>().position, my_grenade.GetComponent<Transform>().rotation);
                 my_effect.name = effect_name;
                 Destroy(my_grenade);
             }
@@ -237,7 +237,7 @@ public class SoldierNet : NetworkBehaviour{
             Vector3 gren_pos = transform.position;
             // Spawns one unit above the soldier so the grenade does not start inside its collider.
             gren_pos.y++;
-            my_grenade = (GameObject)Instantiate(grenade, gren_pos, Quaternion.identity);
+            my_grenade = Instantiate(grenade, gren_pos, Quaternion.identity);
             NetworkServer.Spawn(my_grenade);
             my_grenade.name = grenade_name;
 
