@@ -23,24 +23,22 @@ public class Grenade : MonoBehaviour
     }
     void Explode()
     {
+        // Every tagged "Player" with a rigidbody within 4 units loses 75 health and is pushed
+        // away.
+        Collider2D[] targets = Physics2D.OverlapCircleAll(transform.position, 4);
+        foreach (Collider2D target in targets)
         {
-            // Every tagged "Player" with a rigidbody within 4 units loses 75 health and is pushed
-            // away.
-            Collider2D[] targets = Physics2D.OverlapCircleAll(transform.position, 4);
-            foreach (Collider2D add in targets)
+            if (target.attachedRigidbody != null && target.tag == "Player")
             {
-                if (add.attachedRigidbody != null && add.tag == "Player")
-                {
-                    Vector3 direction = add.transform.position - transform.position;
+                Vector3 direction = target.transform.position - transform.position;
 
-                    // The push is 10 units along the direction minus the raw offset, so a target 3
-                    // units off gets 10 - 3 = 7 and farther targets get less.
-                    Vector3 explosion = direction.normalized * 10;
+                // The push is 10 units along the direction minus the raw offset, so a target 3
+                // units off gets 10 - 3 = 7 and farther targets get less.
+                Vector3 explosion = direction.normalized * 10;
 
-                    direction.z = 0;
-                    add.attachedRigidbody.AddForce(explosion - direction, ForceMode2D.Impulse);
-                    add.GetComponent<Soldier>().Health -= 75;
-                }
+                direction.z = 0;
+                target.attachedRigidbody.AddForce(explosion - direction, ForceMode2D.Impulse);
+                target.GetComponent<Soldier>().Health -= 75;
             }
         }
     }

@@ -24,21 +24,19 @@ public class GrenadeNet : NetworkBehaviour
     }
     void Explode()
     {
+        Collider2D[] targets = Physics2D.OverlapCircleAll(transform.position, 4);
+        foreach (Collider2D target in targets)
         {
-            Collider2D[] targets = Physics2D.OverlapCircleAll(transform.position, 4);
-            foreach (Collider2D add in targets)
+            if (target.attachedRigidbody != null && target.tag == "Player")
             {
-                if (add.attachedRigidbody != null && add.tag == "Player")
-                {
-                    Vector3 direction = add.transform.position - transform.position;
+                Vector3 direction = target.transform.position - transform.position;
 
-                    // Impulse magnitude is 10 minus distance: a target 1 unit away gets 9.
-                    Vector3 explosion = direction.normalized * 10;
+                // Impulse magnitude is 10 minus distance: a target 1 unit away gets 9.
+                Vector3 explosion = direction.normalized * 10;
 
-                    direction.z = 0;
-                    add.attachedRigidbody.AddForce(explosion - direction, ForceMode2D.Impulse);
-                    add.GetComponent<SoldierNet>().Health -= 75;
-                }
+                direction.z = 0;
+                target.attachedRigidbody.AddForce(explosion - direction, ForceMode2D.Impulse);
+                target.GetComponent<SoldierNet>().Health -= 75;
             }
         }
     }
