@@ -26,7 +26,7 @@ public class SoldierNet : NetworkBehaviour{
     [SyncVar]
     public bool Face_Left = true;
     private bool Face_Left_local = true;
-    public int Cooldown_1 = 25, Cooldown_2 = 200; // interval between hits and grenades (both, and key)
+    public int Cooldown_1 = 25, Cooldown_2 = 200; // steps between hits and between grenades
 
     private float Y_1, Y_2, Y, Speed_Work, X_1, X_2, X;
     public GameObject grenade, effect;
@@ -188,7 +188,7 @@ public class SoldierNet : NetworkBehaviour{
     {
         if (Health > 0) {
             Speed_Work = -Speed;
-            if (!Face_Left) // can turn back to left face side if only it was facing right. Works after Face_Left implemented.
+            if (!Face_Left) // can turn back to left face side if only it was facing right.
                 Flip();
         }
     }
@@ -196,7 +196,7 @@ public class SoldierNet : NetworkBehaviour{
     {
         if (Health > 0) {
             Speed_Work = Speed;
-            if (Face_Left) // works after Face_Left implemented.
+            if (Face_Left)
                 Flip(); // no need to have a flip status here, because IF will be not correct in this case.
         }
     }
